@@ -1,0 +1,417 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using MASPware.Windows.Forms;
+using MASPware.WindowsMobile.Pocket_PC;
+using MASPware.WindowsMobile.Pocket_PC.Outlook;
+
+namespace HandNotes
+{
+	/// <summary>
+	/// Keypad form for entering the registration code.
+	/// </summary>
+	public class RegisterForm : System.Windows.Forms.Form
+	{
+		private System.Windows.Forms.Button BTN1;
+		private System.Windows.Forms.Label LBL_code;
+		private System.Windows.Forms.Button BTN2;
+		private System.Windows.Forms.Button BTN3;
+		private System.Windows.Forms.Button BTN6;
+		private System.Windows.Forms.Button BTN5;
+		private System.Windows.Forms.Button BTN4;
+		private System.Windows.Forms.Button BTN9;
+		private System.Windows.Forms.Button BTN8;
+		private System.Windows.Forms.Button BTN7;
+		private System.Windows.Forms.Button BTN0;
+		private System.Windows.Forms.Button BTNOK;
+		private System.Windows.Forms.Button BTNC;
+		private System.Windows.Forms.Label LBL_header;
+		private System.Windows.Forms.Button BTN_cancel;
+		private System.Windows.Forms.Panel PNL_main;
+
+		/// <summary>
+		/// Required designer variable.
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+        
+		#region Windows Form Designer generated code
+		/// <summary>
+		/// Required method for Designer support - do not modify
+		/// the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.BTN1 = new System.Windows.Forms.Button();
+            this.LBL_code = new System.Windows.Forms.Label();
+            this.BTN2 = new System.Windows.Forms.Button();
+            this.BTN3 = new System.Windows.Forms.Button();
+            this.BTN6 = new System.Windows.Forms.Button();
+            this.BTN5 = new System.Windows.Forms.Button();
+            this.BTN4 = new System.Windows.Forms.Button();
+            this.BTN9 = new System.Windows.Forms.Button();
+            this.BTN8 = new System.Windows.Forms.Button();
+            this.BTN7 = new System.Windows.Forms.Button();
+            this.BTN0 = new System.Windows.Forms.Button();
+            this.BTNOK = new System.Windows.Forms.Button();
+            this.BTNC = new System.Windows.Forms.Button();
+            this.LBL_header = new System.Windows.Forms.Label();
+            this.BTN_cancel = new System.Windows.Forms.Button();
+            this.PNL_main = new System.Windows.Forms.Panel();
+            this.PNL_main.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // BTN1
+            // 
+            this.BTN1.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN1.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN1.ForeColor = System.Drawing.Color.Black;
+            this.BTN1.Location = new System.Drawing.Point(21, 49);
+            this.BTN1.Name = "BTN1";
+            this.BTN1.Size = new System.Drawing.Size(55, 32);
+            this.BTN1.TabIndex = 0;
+            this.BTN1.Text = "1";
+            this.BTN1.Click += new System.EventHandler(this.BTN1_Click);
+            // 
+            // LBL_code
+            // 
+            this.LBL_code.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Bold);
+            this.LBL_code.Location = new System.Drawing.Point(0, 25);
+            this.LBL_code.Name = "LBL_code";
+            this.LBL_code.Size = new System.Drawing.Size(220, 21);
+            this.LBL_code.Text = "22345-38476-35234-55323";
+            this.LBL_code.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            // 
+            // BTN2
+            // 
+            this.BTN2.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN2.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN2.ForeColor = System.Drawing.Color.Black;
+            this.BTN2.Location = new System.Drawing.Point(82, 49);
+            this.BTN2.Name = "BTN2";
+            this.BTN2.Size = new System.Drawing.Size(55, 32);
+            this.BTN2.TabIndex = 2;
+            this.BTN2.Text = "2";
+            this.BTN2.Click += new System.EventHandler(this.BTN2_Click);
+            // 
+            // BTN3
+            // 
+            this.BTN3.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN3.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN3.ForeColor = System.Drawing.Color.Black;
+            this.BTN3.Location = new System.Drawing.Point(143, 49);
+            this.BTN3.Name = "BTN3";
+            this.BTN3.Size = new System.Drawing.Size(55, 32);
+            this.BTN3.TabIndex = 3;
+            this.BTN3.Text = "3";
+            this.BTN3.Click += new System.EventHandler(this.BTN3_Click);
+            // 
+            // BTN6
+            // 
+            this.BTN6.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN6.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN6.ForeColor = System.Drawing.Color.Black;
+            this.BTN6.Location = new System.Drawing.Point(143, 87);
+            this.BTN6.Name = "BTN6";
+            this.BTN6.Size = new System.Drawing.Size(55, 32);
+            this.BTN6.TabIndex = 6;
+            this.BTN6.Text = "6";
+            this.BTN6.Click += new System.EventHandler(this.BTN6_Click);
+            // 
+            // BTN5
+            // 
+            this.BTN5.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN5.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN5.ForeColor = System.Drawing.Color.Black;
+            this.BTN5.Location = new System.Drawing.Point(82, 87);
+            this.BTN5.Name = "BTN5";
+            this.BTN5.Size = new System.Drawing.Size(55, 32);
+            this.BTN5.TabIndex = 5;
+            this.BTN5.Text = "5";
+            this.BTN5.Click += new System.EventHandler(this.BTN5_Click);
+            // 
+            // BTN4
+            // 
+            this.BTN4.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN4.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN4.ForeColor = System.Drawing.Color.Black;
+            this.BTN4.Location = new System.Drawing.Point(21, 87);
+            this.BTN4.Name = "BTN4";
+            this.BTN4.Size = new System.Drawing.Size(55, 32);
+            this.BTN4.TabIndex = 4;
+            this.BTN4.Text = "4";
+            this.BTN4.Click += new System.EventHandler(this.BTN4_Click);
+            // 
+            // BTN9
+            // 
+            this.BTN9.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN9.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN9.ForeColor = System.Drawing.Color.Black;
+            this.BTN9.Location = new System.Drawing.Point(143, 125);
+            this.BTN9.Name = "BTN9";
+            this.BTN9.Size = new System.Drawing.Size(55, 32);
+            this.BTN9.TabIndex = 9;
+            this.BTN9.Text = "9";
+            this.BTN9.Click += new System.EventHandler(this.BTN9_Click);
+            // 
+            // BTN8
+            // 
+            this.BTN8.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN8.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN8.ForeColor = System.Drawing.Color.Black;
+            this.BTN8.Location = new System.Drawing.Point(82, 125);
+            this.BTN8.Name = "BTN8";
+            this.BTN8.Size = new System.Drawing.Size(55, 32);
+            this.BTN8.TabIndex = 8;
+            this.BTN8.Text = "8";
+            this.BTN8.Click += new System.EventHandler(this.BTN8_Click);
+            // 
+            // BTN7
+            // 
+            this.BTN7.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN7.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN7.ForeColor = System.Drawing.Color.Black;
+            this.BTN7.Location = new System.Drawing.Point(21, 125);
+            this.BTN7.Name = "BTN7";
+            this.BTN7.Size = new System.Drawing.Size(55, 32);
+            this.BTN7.TabIndex = 7;
+            this.BTN7.Text = "7";
+            this.BTN7.Click += new System.EventHandler(this.BTN7_Click);
+            // 
+            // BTN0
+            // 
+            this.BTN0.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN0.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTN0.ForeColor = System.Drawing.Color.Black;
+            this.BTN0.Location = new System.Drawing.Point(82, 163);
+            this.BTN0.Name = "BTN0";
+            this.BTN0.Size = new System.Drawing.Size(55, 32);
+            this.BTN0.TabIndex = 11;
+            this.BTN0.Text = "0";
+            this.BTN0.Click += new System.EventHandler(this.BTN0_Click);
+            // 
+            // BTNOK
+            // 
+            this.BTNOK.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTNOK.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTNOK.ForeColor = System.Drawing.Color.Black;
+            this.BTNOK.Location = new System.Drawing.Point(143, 163);
+            this.BTNOK.Name = "BTNOK";
+            this.BTNOK.Size = new System.Drawing.Size(55, 32);
+            this.BTNOK.TabIndex = 13;
+            this.BTNOK.Text = "OK";
+            this.BTNOK.Click += new System.EventHandler(this.BTNOK_Click);
+            // 
+            // BTNC
+            // 
+            this.BTNC.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTNC.Font = new System.Drawing.Font("Tahoma", 15.75F, System.Drawing.FontStyle.Bold);
+            this.BTNC.ForeColor = System.Drawing.Color.Black;
+            this.BTNC.Location = new System.Drawing.Point(21, 163);
+            this.BTNC.Name = "BTNC";
+            this.BTNC.Size = new System.Drawing.Size(55, 32);
+            this.BTNC.TabIndex = 14;
+            this.BTNC.Text = "C";
+            this.BTNC.Click += new System.EventHandler(this.BTNC_Click);
+            // 
+            // LBL_header
+            // 
+            this.LBL_header.Font = new System.Drawing.Font("Tahoma", 10F, System.Drawing.FontStyle.Regular);
+            this.LBL_header.Location = new System.Drawing.Point(0, 8);
+            this.LBL_header.Name = "LBL_header";
+            this.LBL_header.Size = new System.Drawing.Size(220, 17);
+            this.LBL_header.Text = "Please enter registration code:";
+            this.LBL_header.TextAlign = System.Drawing.ContentAlignment.TopCenter;
+            // 
+            // BTN_cancel
+            // 
+            this.BTN_cancel.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(244)), ((System.Byte)(244)));
+            this.BTN_cancel.Font = new System.Drawing.Font("Tahoma", 14.25F, System.Drawing.FontStyle.Bold);
+            this.BTN_cancel.ForeColor = System.Drawing.Color.Black;
+            this.BTN_cancel.Location = new System.Drawing.Point(21, 199);
+            this.BTN_cancel.Name = "BTN_cancel";
+            this.BTN_cancel.Size = new System.Drawing.Size(177, 32);
+            this.BTN_cancel.TabIndex = 17;
+            this.BTN_cancel.Text = "Cancel";
+            this.BTN_cancel.Click += new System.EventHandler(this.BTN_cancel_Click);
+            // 
+            // PNL_main
+            // 
+            this.PNL_main.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(222)), ((System.Byte)(222)), ((System.Byte)(222)));
+            this.PNL_main.Controls.Add(this.BTN_cancel);
+            this.PNL_main.Controls.Add(this.LBL_header);
+            this.PNL_main.Controls.Add(this.BTN1);
+            this.PNL_main.Controls.Add(this.BTNC);
+            this.PNL_main.Controls.Add(this.LBL_code);
+            this.PNL_main.Controls.Add(this.BTNOK);
+            this.PNL_main.Controls.Add(this.BTN2);
+            this.PNL_main.Controls.Add(this.BTN0);
+            this.PNL_main.Controls.Add(this.BTN3);
+            this.PNL_main.Controls.Add(this.BTN9);
+            this.PNL_main.Controls.Add(this.BTN4);
+            this.PNL_main.Controls.Add(this.BTN8);
+            this.PNL_main.Controls.Add(this.BTN5);
+            this.PNL_main.Controls.Add(this.BTN7);
+            this.PNL_main.Controls.Add(this.BTN6);
+            this.PNL_main.Location = new System.Drawing.Point(3, 3);
+            this.PNL_main.Name = "PNL_main";
+            this.PNL_main.Size = new System.Drawing.Size(220, 240);
+            // 
+            // RegisterForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.AutoScroll = true;
+            this.BackColor = System.Drawing.Color.FromArgb(((System.Byte)(150)), ((System.Byte)(150)), ((System.Byte)(150)));
+            this.ClientSize = new System.Drawing.Size(240, 320);
+            this.ControlBox = false;
+            this.Controls.Add(this.PNL_main);
+            this.Location = new System.Drawing.Point(0, 0);
+            this.Name = "RegisterForm";
+            this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+            this.Load += new System.EventHandler(this.RegisterForm_Load);
+            this.PNL_main.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+		}
+		#endregion
+
+		public RegisterForm()
+		{
+			//
+			// Required for Windows Form Designer support
+			//
+			InitializeComponent();
+		}
+
+		/// <summary>
+		/// This function adds numbers
+		/// </summary>
+		private void AddNumber(string num) {
+			// The full code is four blocks of five digits joined by three dashes, 23 characters in
+			// all; further digits are ignored.
+			if(LBL_code.Text.Length < 23) {
+				// A dash goes in before the 6th, 12th and 18th digit, so "12345" plus "6" becomes
+				// "12345-6".
+				if(LBL_code.Text.Length == 5 || LBL_code.Text.Length == 11 || LBL_code.Text.Length == 17) {
+					LBL_code.Text = LBL_code.Text + @"-";
+				} 
+				LBL_code.Text = LBL_code.Text + num;
+
+			} 
+		}
+
+		private void BTN1_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("1");
+		}
+
+		private void BTN2_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("2");	
+		}
+
+		private void BTN3_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("3");		
+		}
+
+		private void BTN4_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("4");		
+		
+		}
+
+		private void BTN5_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("5");		
+		
+		}
+
+		private void BTN6_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("6");		
+		
+		}
+
+		private void BTN7_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("7");		
+		}
+
+		private void BTN8_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("8");		
+		}
+
+		private void BTN9_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("9");	
+		}
+
+		private void BTN0_Click(object sender, System.EventArgs e)
+		{
+			AddNumber("0");		
+		}
+
+		private void BTNC_Click(object sender, System.EventArgs e)
+		{
+			// Guards the Substring call, which would throw on an empty label.
+			if(LBL_code.Text.Trim().Length > 0) {
+				LBL_code.Text = LBL_code.Text.Substring(0, LBL_code.Text.Length - 1);
+				// Drops a dash left hanging by the deletion, so "12345-6" becomes "12345" in one
+				// press rather than "12345-".
+				LBL_code.Text = LBL_code.Text.Trim(new Char[]{'-'});
+			}
+		}
+
+		private void BTNOK_Click(object sender, System.EventArgs e)
+		{
+			// Only a single 5-digit block or the full 23-character code reaches the check. Any
+			// other length shows the failure message and leaves regcode unchanged.
+			if(LBL_code.Text.Length == 5 || LBL_code.Text.Length == 23) {
+				ConfigManager.regcode = LBL_code.Text;
+				if(ConfigManager.IsRegistered) {
+					MessageBox.Show(ConfigManager.myLanguageManager.Translate("Thank you for registering your product!"), ConfigManager.myLanguageManager.Translate("Thank you!"),  MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+					Close();
+				}
+				else MessageBox.Show(ConfigManager.myLanguageManager.Translate("Your entered code is invalid! Please recheck your code."), ConfigManager.myLanguageManager.Translate("Failed!"),  MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+			} else MessageBox.Show(ConfigManager.myLanguageManager.Translate("Your entered code is invalid! Please recheck your code."), ConfigManager.myLanguageManager.Translate("Failed!"),  MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+		}
+
+		/// <summary>
+		/// Returns the dashed text as shown. It is empty after Cancel.
+		/// </summary>
+		public string GetRegistrationCode() {
+			return LBL_code.Text;
+		}
+
+		private void BTN_cancel_Click(object sender, System.EventArgs e)
+		{
+			// Clears the code so callers reading GetRegistrationCode after Cancel get an empty
+			// string.
+			LBL_code.Text = "";
+			Close();
+		}
+
+		private void RegisterForm_Load(object sender, System.EventArgs e)
+		{
+			// Discards the sample code set in the designer.
+			LBL_code.Text = "";
+			LBL_header.Text = ConfigManager.myLanguageManager.Translate("Please enter registration code:");
+			// Centres the panel on the form, e.g. a 240-wide form gives x = (240 - 220) / 2 = 10.
+			PNL_main.Location = new Point((Width - PNL_main.Width) / 2, (Height - PNL_main.Height) / 2);
+		}
+	}
+}
