@@ -32,7 +32,7 @@ namespace HandNotes
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem MI_action1;
 		private System.Windows.Forms.MenuItem MI_action2;
-		private DorsaVia.Windows.Forms.DialogHeader DH;
+		private MASPware.Windows.Forms.DialogHeader DH;
 		private System.Windows.Forms.PictureBox PB;
 		private System.Windows.Forms.Timer myTimer;
         #endregion
@@ -151,7 +151,7 @@ namespace HandNotes
             this.mainMenu1 = new System.Windows.Forms.MainMenu();
             this.MI_action1 = new System.Windows.Forms.MenuItem();
             this.MI_action2 = new System.Windows.Forms.MenuItem();
-            this.DH = new DorsaVia.Windows.Forms.DialogHeader();
+            this.DH = new MASPware.Windows.Forms.DialogHeader();
             this.PB = new System.Windows.Forms.PictureBox();
             this.myTimer = new System.Windows.Forms.Timer();
             this.SuspendLayout();

@@ -7,13 +7,13 @@ using Microsoft.Win32;
 using System.Xml;
 using System.Reflection;
 
-using DorsaVia;
-using DorsaVia.Windows.Forms;
+using MASPware;
+using MASPware.Windows.Forms;
 using HandNotes.Core;
 
 namespace HandNotes
 {
-	internal class ConfigManager
+	internal partial class ConfigManager
 	{
 		private static string customversion = "";
 		public static string VersionCustom { get { return customversion; } }
@@ -151,7 +151,7 @@ namespace HandNotes
 		public static bool soundsenabled = true;
 		public static bool useantialiasing = true;
 
-        public static LanguageManager myLanguageManager = new LanguageManager();
+        public static MASPware.LanguageManager myLanguageManager = new MASPware.LanguageManager();
 
 
         public static string version_short
@@ -233,7 +233,7 @@ namespace HandNotes
 			try
 			{
 				ConfigManager.regcode = code;
-				string regcodetocompare = DorsaVia.RPNCodeEvaluator.CalculateCode(ownername,RPN);
+				string regcodetocompare = MASPware.RPNCodeEvaluator.CalculateCode(ownername,RPN);
 				if (regcode == regcodetocompare) 
 					ConfigManager.isregistered = true;
 				else

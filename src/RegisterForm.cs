@@ -2,8 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using MASPware.Windows.Forms;
-using MASPware.WindowsMobile.Pocket_PC;
-using MASPware.WindowsMobile.Pocket_PC.Outlook;
 
 namespace HandNotes
 {

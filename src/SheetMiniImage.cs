@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Threading;
 
-namespace HandNotes
+namespace HandNotes.Controls
 {
     /// <summary>
     /// Shows a small preview of one sheet of DataManager.CurrentPad. The image is rebuilt whenever

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using MASPware.Windows.Forms;
-using MASPware.Utilities;
 
 namespace HandNotes.Controls
 {

@@ -3,8 +3,7 @@ using System.IO;
 using InTheHand.WindowsMobile.PocketOutlook;
 using System.Windows.Forms;
 using System.Drawing;
-using DorsaVia.Controls;
-using DorsaVia.Windows.Forms;
+using MASPware.Windows.Forms;
 using HandNotes.Controls;
 
 namespace HandNotes.Controls
@@ -178,7 +177,7 @@ namespace HandNotes.Controls
             this.BOTTOM = new System.Windows.Forms.Panel();
             this.RIGHT = new System.Windows.Forms.Panel();
             this.LEFT = new System.Windows.Forms.Panel();
-            this.DH = new DorsaVia.Windows.Forms.DialogHeader();
+            this.DH = new MASPware.Windows.Forms.DialogHeader();
             this.TOP = new System.Windows.Forms.Panel();
             this.SuspendLayout();
             // 

@@ -5,8 +5,8 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using HandNotes.Core;
-using HandNotes.Core.Pad;
-using HandNotes.Core.Sheet;
+using static HandNotes.Core.Pad;
+using static HandNotes.Core.Sheet;
 
 #endregion
 
