@@ -311,7 +311,7 @@ namespace HandNotes.Core
                                 sheet.Style = (Sheet.SheetStyles)Functions.PrepareIntegerFromLoad(parts[4].Trim('\''));
                                 break;
                             }
-                        case "SHEETSIZE":
+                        case "SIZE":
                             {
                                 if (sheet != null)
                                 {
