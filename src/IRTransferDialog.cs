@@ -322,7 +322,8 @@ namespace HandNotes
 			try
 			{
 				// Any failure while writing the sheet ends the send with no message.
-				DataManager.CurrentPad[sheetid].ToStreamDB(File.Create(filename));
+				using (Stream s = File.Create(filename))
+					DataManager.CurrentPad[sheetid].ToStreamDB(s);
 			}
 			catch(Exception)
 			{

@@ -797,7 +797,7 @@ namespace HandNotes
         {
             ConfigManager.StdSheetPenColor = SDC.ForeColor;
             ConfigManager.StdSheetColor = SDC.BackColor;
-            ConfigManager.StdThickness = (int)SDC.Thickness;
+            ConfigManager.StdThickness = (int)HandNotes.Core.LineSet.ConvertToThicknessValue(SDC.Thickness);
             ConfigManager.StdSheetStyle = SDC.Style;
 
             ConfigManager.SaveConfigData();
