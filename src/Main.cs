@@ -388,7 +388,7 @@ namespace HandNotes
             {
                WindowState = System.Windows.Forms.FormWindowState.Maximized;
 
-               Menu.Dispose();
+               Menu = null;
 
             }
             else

@@ -288,7 +288,7 @@ namespace HandNotes {
     }
     protected override void OnPaint(PaintEventArgs e) {
       #region Linienset mit aktuellem Stift zeichen      
-      if (lineset != null) {
+      if (lineset != null && lineset.Count > 1) {
         Point[] rl = lineset.ToArray();
         if (lineset.RubberMode == true) {
           // Rubber strokes are drawn in the sheet's background colour, which is how erasing shows.
@@ -366,6 +366,13 @@ namespace HandNotes {
     /// </summary>
     protected override void OnPaintBackground(PaintEventArgs e) {
     }
+    /// <summary>
+    /// The arrow keys turn pages and open panels (see Main_KeyDown), so they reach the form as
+    /// key presses instead of moving the focus between controls.
+    /// </summary>
+    protected override bool IsInputKey(Keys keyData) {
+      return keyData == Keys.Left || keyData == Keys.Right || keyData == Keys.Up || keyData == Keys.Down || base.IsInputKey(keyData);
+    }
     private void CreateLineset(Point startpoint) {
       this.lineset = new LineSet(startpoint);
       if (Mode == Pad.PenModes.TipEx) {
@@ -399,8 +406,9 @@ namespace HandNotes {
       if (lineset != null) {
         lineset.Add(new Point(e.X, e.Y)); // store new point
       }
-      else {
-        // A move with no stroke started begins a new stroke at this point.
+      else if (e.Button != MouseButtons.None) {
+        // A move with the pen down but no stroke started begins a new stroke at this point; a
+        // mouse that only hovers draws nothing.
         CreateLineset(new Point(e.X, e.Y));
       }
       this.Invalidate();
@@ -409,10 +417,10 @@ namespace HandNotes {
       if (lineset != null) {
         lineset.Add(new Point(e.X, e.Y)); // store new point
       } else {
-        CreateLineset(new Point(e.X, e.Y));
+        // The press went to a panel that closed before the release, so there is no stroke.
+        return;
       }
-      // lineset is never null here, because the branches above create one if needed. The stroke is
-      // stored on the sheet before the buffer is updated.
+      // The stroke is stored on the sheet before the buffer is updated.
       VisibleSheet.Add(lineset);
       Invalidate();
       // Pen strokes are painted straight into the buffer instead of rebuilding it. Rubber and
