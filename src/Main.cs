@@ -379,12 +379,13 @@ namespace HandNotes
 
        }
         /// <summary>
-        /// StartMaximized is taken from the resulting window state, so the next start matches what
-        /// the user left.
+        /// Full screen is the state without menu; the window state is not asked, since it reads
+        /// back only once the window manager has applied it. StartMaximized is taken from the
+        /// result, so the next start matches what the user left.
         /// </summary>
         private void ToggleFullscreen()
         {
-            if (WindowState == FormWindowState.Normal)
+            if (Menu != null)
             {
                WindowState = System.Windows.Forms.FormWindowState.Maximized;
 
@@ -399,7 +400,7 @@ namespace HandNotes
                 Menu = MENU_nextprev;
             }
 
-            if (WindowState == System.Windows.Forms.FormWindowState.Maximized)
+            if (Menu == null)
                 ConfigManager.StartMaximized = true;
             else
                 ConfigManager.StartMaximized = false;
