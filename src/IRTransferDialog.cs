@@ -32,10 +32,10 @@ namespace HandNotes
 		private System.Net.Sockets.IrDADeviceInfo[] irDevices;
 		private string device = "";
 		/// <summary>
-		/// One temporary file serves both directions; it is deleted after a successful send or
+		/// One temporary file beside the pads serves both directions; it is deleted after a successful send or
 		/// receive.
 		/// </summary>
-		private string filename = "/HandNotes.IR";
+		private string filename = DataManager.dbpath + "HandNotes.IR";
 
 		private bool canceled = false;
 		private int sheetid = -1; //-1 for receiving a sheet, anything else for sending.
