@@ -791,11 +791,12 @@ namespace HandNotes
             SaveMethod();
         }
         /// <summary>
-        /// Pen settings are copied into the config before SaveConfigData, so they are persisted
-        /// together with it. The config is written before the pad.
+        /// Pen settings and the visible sheet are copied into the config before SaveConfigData, so
+        /// they are persisted together with it. The config is written before the pad.
         /// </summary>
         void SaveMethod()
         {
+            ConfigManager.LastSheetNum = SDC.VisibleSheetID;
             ConfigManager.StdSheetPenColor = SDC.ForeColor;
             ConfigManager.StdSheetColor = SDC.BackColor;
             ConfigManager.StdThickness = (int)HandNotes.Core.LineSet.ConvertToThicknessValue(SDC.Thickness);
