@@ -50,7 +50,7 @@ namespace HandNotes.Tests
             foreach (bool filled in content)
             {
                 Sheet sheet = new Sheet();
-                if (filled) sheet.Add(new LineSet(new System.Drawing.Point(1, 1)));
+                if (filled) sheet.Add(new LineSet(new System.Drawing.Point(1, 1)) { new System.Drawing.Point(2, 2) });
                 DataManager.CurrentPad.Add(sheet);
             }
             PadDisplay display = new PadDisplay();
