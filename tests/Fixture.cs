@@ -47,12 +47,7 @@ namespace HandNotes.Tests
         /// </summary>
         public PadDisplay Display(params bool[] content)
         {
-            foreach (bool filled in content)
-            {
-                Sheet sheet = new Sheet();
-                if (filled) sheet.Add(new LineSet(new System.Drawing.Point(1, 1)) { new System.Drawing.Point(2, 2) });
-                DataManager.CurrentPad.Add(sheet);
-            }
+            DataManager.CurrentPad.AddRange(Sheets(content));
             PadDisplay display = new PadDisplay();
             display.Dock = DockStyle.Fill;
             Form form = new Form();
@@ -74,6 +69,21 @@ namespace HandNotes.Tests
             Modal(() => { main = new Main(false); main.Show(); Application.DoEvents(); }, DialogResult.OK);
             forms.Add(main);
             return main;
+        }
+
+        /// <summary>
+        /// New sheets; true gives one with a stroke.
+        /// </summary>
+        public static List<Sheet> Sheets(params bool[] content)
+        {
+            List<Sheet> sheets = new List<Sheet>();
+            foreach (bool filled in content)
+            {
+                Sheet sheet = new Sheet();
+                if (filled) sheet.Add(new LineSet(new System.Drawing.Point(1, 1)) { new System.Drawing.Point(2, 2) });
+                sheets.Add(sheet);
+            }
+            return sheets;
         }
 
         public static object Get(object o, string field)
