@@ -40,7 +40,7 @@ namespace HandNotes.Tests
             try { Directory.Delete(Dir, true); } catch (IOException) { }
         }
 
-        private List<Form> forms = new List<Form>();
+        protected List<Form> forms = new List<Form>();
 
         /// <summary>
         /// A pad display in a shown window, showing a pad of the given sheets (true: with a stroke).

@@ -53,5 +53,18 @@ namespace HandNotes.Tests
             Assert.True(back[1].RubberMode);
             Assert.True(back[2].MarkerMode);
         }
+
+        [Fact]
+        public void MalformedLinesAreSkippedAndTheRestIsRead()
+        {
+            string file = "'POINT';'1';'1'\n'SHEET';'255';'0';'0';'1'\n'SIZE';'x';'2'\n'LINESET';'0';'0';'0';'2'\n"
+                + "'POINT';'1'\n'POINT';'3';'4'\n'BOGUS'\n'SHEET';'0';'0';'255';'0'\n";
+            List<Sheet> read = Pad.StreamToSheets(new MemoryStream(System.Text.Encoding.ASCII.GetBytes(file)));
+
+            Assert.Equal(2, read.Count);
+            Assert.Equal(Color.Red.ToArgb(), read[0].BackColor.ToArgb());
+            Assert.Equal(new[] { new Point(3, 4) }, Assert.Single(read[0]).ToArray());
+            Assert.Equal(Sheet.SheetStyles.Blank, read[1].Style);
+        }
     }
 }
