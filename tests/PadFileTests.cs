@@ -42,6 +42,7 @@ namespace HandNotes.Tests
             Sheet back = read[0];
             Assert.Equal(sheet.ID, back.ID);
             Assert.Equal(Color.FromArgb(255, 255, 255).ToArgb(), back.BackColor.ToArgb());
+            Assert.Equal(Color.Yellow, back.MarkerColor);
             Assert.Equal(Sheet.SheetStyles.Karo, back.Style);
             Assert.Equal(new Size(300, 200), back.Size);
             Assert.Equal("a;b'c", back.Text);

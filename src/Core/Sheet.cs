@@ -292,7 +292,7 @@ namespace HandNotes.Core
         {
             get
             {
-                if (this.BackColor == Color.White)
+                if (this.BackColor.ToArgb() == Color.White.ToArgb())
                 {
                     return Color.Yellow;
                 }
@@ -310,7 +310,7 @@ namespace HandNotes.Core
         {
             get
             {
-                if (this.BackColor == Color.Yellow)
+                if (this.BackColor.ToArgb() == Color.Yellow.ToArgb())
                 {
                     return Color.Gray;
                 }
