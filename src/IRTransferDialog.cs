@@ -32,8 +32,8 @@ namespace HandNotes
 		private System.Net.Sockets.IrDADeviceInfo[] irDevices;
 		private string device = "";
 		/// <summary>
-		/// One temporary file beside the pads serves both directions; it is deleted after a successful send or
-		/// receive.
+		/// One temporary file beside the pads serves both directions; it is deleted after a
+		/// successful send or receive.
 		/// </summary>
 		private string filename = DataManager.dbpath + "HandNotes.IR";
 
