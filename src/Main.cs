@@ -205,6 +205,9 @@ namespace HandNotes
 
             Reformat();
             
+            // Full screen comes back as the user left it.
+            if (ConfigManager.StartMaximized)
+                ToggleFullscreen();
 
             if (showsplash)
             {
@@ -462,6 +465,7 @@ namespace HandNotes
 
         private void MI_minimize_Click(object sender, EventArgs e)
         {
+            SaveDB(true);
             Minimize();
             
         }

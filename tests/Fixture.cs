@@ -27,6 +27,7 @@ namespace HandNotes.Tests
             ConfigManager.myLanguageManager = new MASPware.LanguageManager("EN", "EN");
             ConfigManager.LastSheetNum = 0;
             ConfigManager.showsplash = false;
+            ConfigManager.StartMaximized = false;
             ConfigManager.useantialiasing = true;
             ConfigManager.StdSheetColor = System.Drawing.Color.Yellow;
             ConfigManager.StdSheetStyle = Sheet.SheetStyles.Lines;

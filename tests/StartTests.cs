@@ -52,6 +52,26 @@ namespace HandNotes.Tests
         }
 
         [Fact]
+        public void SaveAndMinimizeWritesTheSettings()
+        {
+            Main main = Started();
+            File.Delete(Home + "HandNotes.cfg");
+            Click(main, "MI_minimize_Click");
+            Assert.Contains("<dbpath>" + Dir + "</dbpath>", File.ReadAllText(Home + "HandNotes.cfg"));
+        }
+
+        [Fact]
+        public void FullScreenComesBackAtTheNextStart()
+        {
+            Main main = Started();
+            Call(main, "Main_KeyDown", null, new KeyEventArgs(Keys.Return));
+            Modal(() => main.Close(), DialogResult.OK);
+
+            ConfigManager.StartMaximized = false;
+            Assert.Null(Started().Menu);
+        }
+
+        [Fact]
         public void TrayIconClickShowsTheDemoMessage()
         {
             Main main = Started();
