@@ -292,10 +292,9 @@ namespace HandNotes
 				for(int k=0;k < readpad.Count; k++)
 				{
 					Sheet s = readpad[k];
-					// Each received sheet is resized to this device's full screen bounds before it
-					// is added.
-					System.Drawing.Size size = new System.Drawing.Size(Screen.PrimaryScreen.Bounds.Width, Screen.PrimaryScreen.Bounds.Height);
-					s.Resize(size);
+					// Each received sheet is resized to the size this device gives a new sheet
+					// before it is added.
+					s.Resize(new Sheet().Size);
 					DataManager.CurrentPad.Add(s);
 				}
 			}
@@ -351,6 +350,7 @@ namespace HandNotes
 				catch(SocketException e)
 				{
 					MessageBox.Show("Create socket error: " + e.Message);
+					saveStream.Close();
 					return;
 				}
 				System.IO.Stream istream = irClient.GetStream();
@@ -387,6 +387,7 @@ namespace HandNotes
 				catch(Exception e)
 				{
 					MessageBox.Show("Error sending IR stream: " + e.ToString());
+					saveStream.Close();
 					return;
 				}
 				//Close streams

@@ -60,11 +60,50 @@ namespace HandNotes.Tests
                 byte[] data = File.ReadAllBytes(Dir + i);
                 Assert.Equal(magic[i], data[0].ToString("X2") + data[1].ToString("X2"));
             }
-            Assert.False(sheet.ImageExport(Dir + "missing/sheet.png", ImageFormat.Png));
+        }
+
+        [Fact]
+        public void ExportIntoAMissingFolderSaysItFailed()
+        {
+            PadDisplay display = Display(true);
+            display.ToggleActions();
+            object actions = Get(display, "actions1");
+            List<string> shown = Modal(() => Click(actions, "BTN_export_Click"), f =>
+            {
+                foreach (Control c in f.Controls)
+                    if (c.Text == "Sheet1") c.Text = Dir + "missing/sheet.jpg";
+                foreach (Control c in f.Controls)
+                    if (c.Text == "Save") ((Button)c).PerformClick();
+                f.DialogResult = DialogResult.OK;
+            });
+            Assert.StartsWith("Export failed!", shown[1]);
         }
 
         [Fact]
         public void InfraredSendsTheSheetToTheReceiverWhichAppendsIt()
+        {
+            Display(true);
+            DataManager.CurrentPad[0][0].Add(new System.Drawing.Point(100, 100));
+            Transfer(() => { });
+
+            Assert.Equal(2, DataManager.CurrentPad.Count);
+            Assert.Equal(DataManager.CurrentPad[0].ID, DataManager.CurrentPad[1].ID);
+            Assert.Equal(DataManager.CurrentPad[0][0].ToArray(), Assert.Single(DataManager.CurrentPad[1]).ToArray());
+            Assert.False(File.Exists(Dir + "received.IR"));
+        }
+
+        [Fact]
+        public void AFailedInfraredSendLeavesTheNextOneWorking()
+        {
+            Display(true);
+            Transfer(() => Assert.Contains("Create socket error", Assert.Single(Modal(() => new IRTransferDialog().SendSheet(0), DialogResult.OK))));
+            Assert.Equal(2, DataManager.CurrentPad.Count);
+        }
+
+        /// <summary>
+        /// Runs the action, then sends sheet 0 to a receiver in another dialog through the infrared stand-in.
+        /// </summary>
+        void Transfer(Action beforeReceiving)
         {
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
@@ -74,7 +113,7 @@ namespace HandNotes.Tests
             Environment.SetEnvironmentVariable("IRDA_PORT", port.ToString());
             try
             {
-                PadDisplay display = Display(true);
+                beforeReceiving();
                 Thread receiver = new Thread(() =>
                 {
                     IRTransferDialog dialog = new IRTransferDialog();
@@ -90,11 +129,6 @@ namespace HandNotes.Tests
                 Assert.Empty(Modal(() => sender.SendSheet(0), DialogResult.OK));
                 sender.Dispose();
                 Assert.True(receiver.Join(10000));
-
-                Assert.Equal(2, DataManager.CurrentPad.Count);
-                Assert.Equal(DataManager.CurrentPad[0].ID, DataManager.CurrentPad[1].ID);
-                Assert.Single(DataManager.CurrentPad[1]);
-                Assert.False(File.Exists(Dir + "received.IR"));
             }
             finally
             {

@@ -104,7 +104,8 @@ namespace HandNotes.Controls
 					{
 						Cursor.Current = Cursors.WaitCursor;
 						Cursor.Show();
-						this.CurrentPadDisplay.VisibleSheet.ImageExport(SFD.FileName, format);
+						if (!this.CurrentPadDisplay.VisibleSheet.ImageExport(SFD.FileName, format))
+							throw new System.IO.IOException(SFD.FileName);
 						MessageBox.Show(SFD.FileName, ConfigManager.myLanguageManager.Translate("Export successful!"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk, MessageBoxDefaultButton.Button1);
 					}
 					catch (Exception)

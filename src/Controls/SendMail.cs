@@ -103,11 +103,12 @@ namespace HandNotes.Controls
 						// The number is 1-based: VisibleSheetID 0 gives the translated "Sheet"
 						// followed by "1.jpg", as a relative path.
 						myAttachments[0] = ConfigManager.myLanguageManager.Translate("Sheet") + (CurrentPadDisplay.VisibleSheetID+1).ToString() + ".jpg";
-						CurrentPadDisplay.VisibleSheet.ImageExport(myAttachments[0], System.Drawing.Imaging.ImageFormat.Jpeg);
+						if (!CurrentPadDisplay.VisibleSheet.ImageExport(myAttachments[0], System.Drawing.Imaging.ImageFormat.Jpeg))
+							throw new IOException(myAttachments[0]);
 					}
 					catch(Exception)
 					{
-						// If JPEG export throws, the same base name is retried as a bitmap.
+						// If JPEG export fails, the same base name is retried as a bitmap.
 						myAttachments[0] = ConfigManager.myLanguageManager.Translate("Sheet") + (CurrentPadDisplay.VisibleSheetID+1).ToString() + ".bmp";
 						CurrentPadDisplay.VisibleSheet.ImageExport(myAttachments[0], System.Drawing.Imaging.ImageFormat.Bmp);
 					}
