@@ -7,7 +7,7 @@ namespace HandNotes.Controls
 {
     /// <summary>
     /// Shows a small preview of one sheet of DataManager.CurrentPad. The image is rebuilt whenever
-    /// that sheet's Count differs from the count it was built at.
+    /// the slot gets another sheet or that sheet's Count differs from the count it was built at.
     /// </summary>
     class SheetMiniImage: Control
     {
@@ -21,8 +21,7 @@ namespace HandNotes.Controls
         public void SetSheet(int sheetID, bool active)
         {
             this.active = active;
-            this.sheetID = sheetID;
-            if ((sheetID < 0) || (sheetID>= DataManager.CurrentPad.Count))
+            if ((sheetID != this.sheetID) || (sheetID < 0) || (sheetID>= DataManager.CurrentPad.Count))
             {
                 if (myImage != null) 
                 {
@@ -33,6 +32,7 @@ namespace HandNotes.Controls
                 // rebuild on paint.
                 oldcount = -1;
             }            
+            this.sheetID = sheetID;
             this.Invalidate();
         }
 

@@ -134,6 +134,16 @@ namespace HandNotes.Tests
         }
 
         [Fact]
+        public void PressingOnTheSheetTakesTheKeysBackFromAPanel()
+        {
+            PadDisplay display = Display();
+            display.ToggleToolBar();
+            ((Control)Get(Get(display, "toolBar1"), "BTN_color_red")).Focus();
+            Stroke(display, 10, 10, 20, 20);
+            Assert.True(display.Focused);
+        }
+
+        [Fact]
         public void NextAppendsASheetOnlyAfterOneWithContent()
         {
             PadDisplay display = Display(true);
@@ -167,6 +177,31 @@ namespace HandNotes.Tests
             Click(overview, "P2_Click");
             Assert.Equal(1, display.VisibleSheetID);
             Assert.False(display.SheetsOverviewVisible);
+        }
+
+        [Fact]
+        public void OverviewPagePastTheFirstShowsItsOwnSheets()
+        {
+            PadDisplay display = Display(true, true, true, true, true, true, true, true, true, true, true);
+            DataManager.CurrentPad[8].BackColor = Color.White;
+            DataManager.CurrentPad[8].Style = Sheet.SheetStyles.Blank;
+            display.ToggleSheetsOverview();
+            Control first = (Control)Get(display.SheetsOverview, "P1");
+            Thumbnail(first);
+            display.SheetsOverview.KeyPressDown();
+            display.SheetsOverview.KeyPressDown();
+            Bitmap image = Thumbnail(first);
+            Assert.Equal(Color.White.ToArgb(), image.GetPixel(image.Width / 2, image.Height / 2).ToArgb());
+        }
+
+        static Bitmap Thumbnail(Control slot)
+        {
+            for (int i = 0; i < 100 && (Get(slot, "myImage") == null || (bool)Get(slot, "loading")); i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return (Bitmap)Get(slot, "myImage");
         }
 
         [Fact]
