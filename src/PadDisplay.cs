@@ -392,7 +392,7 @@ namespace HandNotes {
     }
     /// <summary>
     /// Touching the sheet closes any open panel and takes the focus back from it, so the arrow keys
-    /// turn pages again, before the stroke starts.
+    /// turn pages again; then the stroke starts.
     /// </summary>
     private void Sheet_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
       for (int i = 0; i < Controls.Count; i++) {
@@ -400,8 +400,8 @@ namespace HandNotes {
           Controls[i].Visible = false;
         }
       }
-      // A hidden panel stays the active control and takes back any focus given to the sheet, so
-      // it is taken out and put back first.
+      // Under Mono a hidden panel stays the active control and takes back any focus given to the
+      // sheet, so it is taken out and put back first.
       Control panel = ActiveControl;
       if (panel != null) {
         Controls.Remove(panel);
