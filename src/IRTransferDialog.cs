@@ -191,6 +191,8 @@ namespace HandNotes
 			catch(SocketException e)
 			{
 				MessageBox.Show("Couldn't accept socket " + e.ErrorCode);
+				saveStream.Close();
+				irListen.Stop();
 				return;
 			}
 			if(irListen.Pending())
@@ -266,6 +268,10 @@ namespace HandNotes
 			catch(Exception e)
 			{
 				MessageBox.Show("Error reading IR stream: " + e.ToString());
+				istream.Close();
+				saveStream.Close();
+				irListen.Stop();
+				newClient.Close();
 				return;
 			}
 			//Hide progressbar

@@ -100,6 +100,42 @@ namespace HandNotes.Tests
             Assert.Equal(2, DataManager.CurrentPad.Count);
         }
 
+        [Fact]
+        public void ACutOffInfraredReceiveLeavesTheNextOneWorking()
+        {
+            Display(true);
+            Transfer(() =>
+            {
+                int port = int.Parse(Environment.GetEnvironmentVariable("IRDA_PORT"));
+                Thread sender = new Thread(() =>
+                {
+                    while (!Listening(port)) Thread.Sleep(50);
+                    byte[] cut = new byte[14];
+                    BitConverter.GetBytes(1000).CopyTo(cut, 0);
+                    using (TcpClient client = new TcpClient())
+                    {
+                        client.Connect(IPAddress.Loopback, port);
+                        client.GetStream().Write(cut, 0, cut.Length);
+                    }
+                });
+                sender.Start();
+                IRTransferDialog dialog = Receiver();
+                Assert.Contains("Error reading IR stream", Assert.Single(Modal(() => dialog.ReceiveSheet(), DialogResult.OK)));
+                dialog.Dispose();
+            });
+            Assert.Equal(2, DataManager.CurrentPad.Count);
+        }
+
+        /// <summary>
+        /// A receiving dialog whose temporary file lies in the test folder.
+        /// </summary>
+        IRTransferDialog Receiver()
+        {
+            IRTransferDialog dialog = new IRTransferDialog();
+            typeof(IRTransferDialog).GetField("filename", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dialog, Dir + "received.IR");
+            return dialog;
+        }
+
         /// <summary>
         /// Runs the action, then sends sheet 0 to a receiver in another dialog through the infrared stand-in.
         /// </summary>
@@ -116,8 +152,7 @@ namespace HandNotes.Tests
                 beforeReceiving();
                 Thread receiver = new Thread(() =>
                 {
-                    IRTransferDialog dialog = new IRTransferDialog();
-                    typeof(IRTransferDialog).GetField("filename", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(dialog, Dir + "received.IR");
+                    IRTransferDialog dialog = Receiver();
                     dialog.ReceiveSheet();
                     dialog.Dispose();
                 });
