@@ -335,9 +335,9 @@ namespace HandNotes
         {
             try
             {
-                // homepath ends with a backslash, so the file lies beside the program. ASCII
-                // encoding turns non-ASCII characters into '?'.
-                XmlTextWriter xtw = new XmlTextWriter(homepath + dbfile, System.Text.Encoding.ASCII);
+                // homepath ends with a backslash, so the file lies beside the program. UTF-8 keeps
+                // non-ASCII characters in pad names and paths.
+                XmlTextWriter xtw = new XmlTextWriter(homepath + dbfile, System.Text.Encoding.UTF8);
                 // Element names written here must match the case labels in LoadConfigData, or the
                 // value is ignored on load. Exceptions are discarded, so a failed save is not
                 // reported.

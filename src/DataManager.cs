@@ -307,14 +307,15 @@ namespace HandNotes
         private static void AlarmRunner()
         {
             Sheet[] sheets = Alarm_Sheets;
+            int minute = DateTime.Now.Minute;
 
             while (alarmRunnerEnabled)
             {
                 Application.DoEvents();
                 Thread.Sleep(1000);
-                // The reminder list is refreshed only in the second reading 59, once a minute. New
-                // reminders can take up to a minute to be noticed.
-                if (DateTime.Now.Second == 59) sheets = Alarm_Sheets;
+                // The reminder list is refreshed once a minute, in the first pass of each new
+                // minute. New reminders can take up to a minute to be noticed.
+                if (DateTime.Now.Minute != minute) { minute = DateTime.Now.Minute; sheets = Alarm_Sheets; }
                 if (sheets != null)
                 {
                     for (int i = 0; i < sheets.Length; i++)
@@ -380,9 +381,9 @@ namespace HandNotes
             {
                 try
                 {
-                    // Substring match on the arguments, so ID 12 also matches a notification for
+                    // The whole ID argument is matched, so ID 12 does not match a notification for
                     // ID 123. Notifications that cannot be read are skipped.
-                    if (OpenNETCF.WindowsCE.Notification.Notify.GetUserNotification(handles[i]).UserNotificationTrigger.Arguments.IndexOf(SheedID + "") != -1)
+                    if (OpenNETCF.WindowsCE.Notification.Notify.GetUserNotification(handles[i]).UserNotificationTrigger.Arguments.IndexOf("ID=\"" + SheedID + "\"") != -1)
                     {
                         handle = handles[i];
                         break;

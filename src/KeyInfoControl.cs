@@ -148,10 +148,10 @@ namespace HandNotes
       // designer texts are replaced by these translations, which are looked up by their English
       // key.
       LBL_action.Text = LanguageManager.GetText ("Switch Mode");
-      LBL_up.Text = LanguageManager.GetText ("Previous page");
-      LBL_down.Text = LanguageManager.GetText ("Next page");
-      LBL_left.Text = LanguageManager.GetText ("First page");
-      LBL_right.Text = LanguageManager.GetText ("Last page");
+      LBL_up.Text = LanguageManager.GetText ("Open menu");
+      LBL_down.Text = LanguageManager.GetText ("Sent to background");
+      LBL_left.Text = LanguageManager.GetText ("Previous page");
+      LBL_right.Text = LanguageManager.GetText ("Next page");
       LBL_header.Text = LanguageManager.GetText ("Default key settings");
     }
 

@@ -744,14 +744,15 @@ namespace HandNotes
 
 
         /// <summary>
-        /// Joins any earlier non-blocking save first, so two saves never run at once. t_saving is
+        /// Joins any earlier non-blocking save first, so two saves never run at once. Messages are
+        /// processed while waiting, because that save waits in Invoke for this thread. t_saving is
         /// never reset, but joining a finished thread returns at once.
         /// </summary>
         void SaveDB(bool block)
         {
             if (t_saving != null)
             {
-                t_saving.Join();
+                while (!t_saving.Join(50)) Application.DoEvents();
             }
 
             if (block)

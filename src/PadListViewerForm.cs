@@ -139,7 +139,10 @@ namespace HandNotes {
         }
 
         private void PadListViewerForm_KeyDown(object sender, KeyEventArgs e) {
-            if(e.KeyCode==Keys.Return) {
+            // In Add and Edit, Return saves the typed name like the Save item.
+            if(e.KeyCode==Keys.Return && myMode!=Mode.Default) {
+                MI_save_Click(sender, e);
+            } else if(e.KeyCode==Keys.Return) {
                 // With nothing selected, Return picks the first pad, so one is opened whenever any
                 // exist.
                 if(LB.Items.Count>0 && LB.SelectedIndex<0) {
@@ -151,11 +154,13 @@ namespace HandNotes {
 
         private void PadListViewerForm_Closing(object sender, System.ComponentModel.CancelEventArgs e) {
             // Uses the same fallback on closing, so closing the form by any route also switches to
-            // a pad.
+            // a pad. The form is already closing, so it switches without calling Close again.
             if(LB.Items.Count>0 && LB.SelectedIndex<0) {
                 LB.SelectedIndex = 0;
             }
-            this.MI_close_Click(sender, e);
+            if(LB.SelectedIndex >= 0) {
+                DataManager.SwitchDatabase(LB.Items[LB.SelectedIndex].Text);
+            }
         }
 
     }

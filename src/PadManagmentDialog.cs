@@ -192,7 +192,8 @@ namespace HandNotes
 
 		/// <summary>
 		/// KeyPreview is set, so the form sees Return before the list or text box; marking it
-		/// handled keeps it from reaching them, and closing runs the Closing handler.
+		/// handled keeps it from reaching them. In Add and Edit it saves the typed name like the
+		/// Save item; otherwise closing runs the Closing handler.
 		/// </summary>
 		private void PadManagmentDialog_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
@@ -200,7 +201,10 @@ namespace HandNotes
 			{
 				case Keys.Return:
 					e.Handled=true;
-					Close();
+					if(myMode!=Mode.Default)
+						MI_save_Click(sender, e);
+					else
+						Close();
 					break;
 			}
 		}

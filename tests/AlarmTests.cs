@@ -35,6 +35,9 @@ namespace HandNotes.Tests
             Assert.Equal(expected.AddSeconds(-10), trigger.StartTime);
             Assert.Equal(expected.AddSeconds(59), trigger.EndTime);
             Assert.Contains("pad=\"Default\" ID=\"" + sheet.ID + "\"", trigger.Arguments);
+            DataManager.CurrentPad.Add(new Sheet { ID = sheet.ID / 10 });
+            DataManager.Alarm_Remove(1);
+            Assert.True(DataManager.Alarm_Exists(sheet.ID));
 
             display.ToggleAlarm();
             Assert.True(((CheckBox)Get(panel, "CHB_alarmenabled")).Checked);

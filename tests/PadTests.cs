@@ -36,7 +36,7 @@ namespace HandNotes.Tests
             Click(dialog, "MI_edit_Click");
             Assert.Equal("Trip", name.Text);
             name.Text = "Travel";
-            Click(dialog, "MI_save_Click");
+            Call(dialog, "PadManagmentDialog_KeyDown", null, new KeyEventArgs(Keys.Return));
             Assert.Equal(new[] { "Default", "Travel" }, DataManager.AvailablePadNames);
             Assert.Equal("Travel", DataManager.CurrentPadName);
 

@@ -84,6 +84,7 @@ namespace HandNotes.Tests
             register.Show();
             keys.Show();
             Assert.True(register.Visible && keys.Visible);
+            Assert.Equal("Previous page", ((Label)Get(Get(keys, "KIC"), "LBL_left")).Text);
         }
     }
 }

@@ -56,6 +56,7 @@ namespace HandNotes.Tests
         {
             Main main = Started();
             File.Delete(Home + "HandNotes.cfg");
+            Call(main, "SaveDB", false);
             Click(main, "MI_minimize_Click");
             Assert.Contains("<dbpath>" + Dir + "</dbpath>", File.ReadAllText(Home + "HandNotes.cfg"));
         }
@@ -100,6 +101,11 @@ namespace HandNotes.Tests
             Assert.Equal(Pad.PenThicknesses.big, sdc.Thickness);
             Assert.Equal(Color.Blue.ToArgb(), sdc.ForeColor.ToArgb());
             Assert.False(ConfigManager.useantialiasing);
+
+            DataManager.dbpath = Dir + "Bl\u00f6cke/";
+            ConfigManager.SaveConfigData();
+            ConfigManager.LoadConfigData();
+            Assert.Equal(Dir + "Bl\u00f6cke/", DataManager.dbpath);
         }
 
         [Fact]

@@ -195,9 +195,9 @@ namespace HandNotes.Core
         {
             if (ConfigManager.IsRegistered)
             {
+                Stream s = null;
                 try
                 {
-                    Stream s;
                     // Data is written to a .TMP file first and swapped in only after a complete
                     // write, so the existing file is not lost if writing fails partway.
                     s = File.Open(filename + ".TMP", FileMode.Create);
@@ -213,6 +213,7 @@ namespace HandNotes.Core
                 }
                 catch (Exception)
                 {
+                    if (s != null) s.Close();
                     return false;
                 }
             }
