@@ -111,7 +111,7 @@ namespace HandNotes {
 
         public Color LineColor {
             get {
-                if (SheetColor == Color.Yellow) return Color.Gray;
+                if (SheetColor.ToArgb() == Color.Yellow.ToArgb()) return Color.Gray;
                 else return Color.LightGray;
             }
         }

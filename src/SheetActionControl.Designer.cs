@@ -139,7 +139,7 @@ namespace HandNotes
             this.BTN_export.Name = "BTN_export";
             this.BTN_export.Size = new System.Drawing.Size(60, 16);
             this.BTN_export.TabIndex = 15;
-            this.BTN_export.Text = "Delete";
+            this.BTN_export.Text = "Export";
             this.BTN_export.Click += new System.EventHandler(this.BTN_export_Click);
             // 
             // LBL_header

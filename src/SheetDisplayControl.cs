@@ -417,7 +417,7 @@ namespace HandNotes
 						e.Graphics.FillEllipse(new SolidBrush(col), pl[0].X-t/2, pl[0].Y-t/2, t, t);
 					}
 				}
-				else
+				else if (pl.Length > 1)
 				{
 					// An eraser stroke paints its whole path in the sheet colour. The real removal
 					// happens in Redraw on mouse-up.

@@ -32,7 +32,7 @@ namespace HandNotes.Controls
                 // rebuild on paint.
                 oldcount = -1;
             }            
-            this.sheetID = sheetID;
+            this.sheetID = (sheetID < DataManager.CurrentPad.Count) ? sheetID : -1;
             this.Invalidate();
         }
 

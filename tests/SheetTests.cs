@@ -172,6 +172,8 @@ namespace HandNotes.Tests
             Assert.Equal(8, display.VisibleSheetID);
             overview.KeyPressDown();
             Assert.Equal(8, display.VisibleSheetID);
+            Click(overview, "P3_Click");
+            Assert.Equal(8, display.VisibleSheetID);
             overview.KeyPressUp();
             Assert.Equal(4, display.VisibleSheetID);
             Click(overview, "P2_Click");
@@ -192,6 +194,15 @@ namespace HandNotes.Tests
             display.SheetsOverview.KeyPressDown();
             Bitmap image = Thumbnail(first);
             Assert.Equal(Color.White.ToArgb(), image.GetPixel(image.Width / 2, image.Height / 2).ToArgb());
+
+            Sheet sheet = DataManager.CurrentPad[9];
+            sheet.Add(new LineSet(new Point(400, 400)) { new Point(500, 400) });
+            sheet[1].Thickness = Pad.PenThicknesses.big;
+            sheet.Add(new LineSet(new Point(100, 300)) { new Point(300, 300) });
+            sheet[2].MarkerMode = true;
+            Bitmap half = (Bitmap)sheet.Image(new Size(sheet.Size.Width / 2, sheet.Size.Height / 2), false, true);
+            Assert.Equal(sheet.MarkerColor.ToArgb(), half.GetPixel(100, 150).ToArgb());
+            Assert.Equal(sheet.BackColor.ToArgb(), half.GetPixel(100, 100).ToArgb());
         }
 
         static Bitmap Thumbnail(Control slot)

@@ -224,6 +224,7 @@ namespace HandNotes.Controls
             this.LBL_infrared.Size = new System.Drawing.Size(161, 16);
             this.LBL_infrared.TabIndex = 4;
             this.LBL_infrared.Text = "linkLabel1";
+            this.LBL_infrared.Click += new System.EventHandler(this.BTN_IR_Click);
             // 
             // BTN_IRrec
             // 
@@ -295,6 +296,7 @@ namespace HandNotes.Controls
             this.LBL_irrec.Size = new System.Drawing.Size(161, 16);
             this.LBL_irrec.TabIndex = 10;
             this.LBL_irrec.Text = "linkLabel1";
+            this.LBL_irrec.Click += new System.EventHandler(this.BTN_IRrec_Click);
             // 
             // Actions
             // 

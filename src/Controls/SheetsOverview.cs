@@ -232,7 +232,7 @@ namespace HandNotes.Controls {
 
 		private void P1_Click(object sender, EventArgs e) {
 
-			// Selecting a sheet hides the panel.
+			// Selecting a sheet hides the panel; an empty slot past the end of the pad does nothing.
 			if (first != -1 && CurrentPadDisplay != null) {
 				CurrentPadDisplay.VisibleSheetID = first;
 				Hide();
@@ -241,7 +241,7 @@ namespace HandNotes.Controls {
 
 		private void P2_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 1 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 1;
 				Hide();
 			}
@@ -249,7 +249,7 @@ namespace HandNotes.Controls {
 
 		private void P3_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 2 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 2;
 				Hide();
 			}
@@ -257,7 +257,7 @@ namespace HandNotes.Controls {
 
 		private void P4_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 3 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 3;
 				Hide();
 			}
@@ -265,7 +265,7 @@ namespace HandNotes.Controls {
 
 		private void P5_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 4 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 4;
 				Hide();
 			}
@@ -273,7 +273,7 @@ namespace HandNotes.Controls {
 
 		private void P6_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 5 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 5;
 				Hide();
 			}
@@ -281,7 +281,7 @@ namespace HandNotes.Controls {
 
 		private void P7_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 6 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 6;
 				Hide();
 			}
@@ -289,7 +289,7 @@ namespace HandNotes.Controls {
 
 		private void P8_Click(object sender, EventArgs e) {
 
-			if (first != -1 && CurrentPadDisplay != null) {
+			if (first != -1 && CurrentPadDisplay != null && first + 7 < DataManager.CurrentPad.Count) {
 				CurrentPadDisplay.VisibleSheetID = first + 7;
 				Hide();
 			}

@@ -424,14 +424,19 @@ namespace HandNotes.Core
                 if (this.Count > 0)
                 {
                     int i;
-                    // Markers are drawn in a first pass so pen strokes lie above them; marker
-                    // points are not scaled by xFactor and yFactor.
+                    // Markers are drawn in a first pass so pen strokes lie above them.
                     for (i = 0; i < this.Count; i++)
                     {
                         if (this[i].MarkerMode)
                         {
                             LineSet myLineSet = this[i];
                             Point[] lPoints = this[i].Clone().ToArray();
+
+                            for (int j = 0; j < lPoints.Length; j++)
+                            {
+                                lPoints[j].X = (int)(lPoints[j].X * xFactor);
+                                lPoints[j].Y = (int)(lPoints[j].Y * yFactor);
+                            }
 
                             // Draw marker
                             gr1.DrawLines(new Pen(MarkerColor, MarkerThickness), lPoints);
@@ -473,12 +478,12 @@ namespace HandNotes.Core
                                     if (antialiasing)
                                     {
                                         // draw connection points to have a smooth linie (antiliasing)
-                                        gr1.FillEllipse(new SolidBrush(this.GetAntiAliasColor(myColor)), (int)(points[0].X * xFactor - (myWidth + 1) / 2), (int)(points[0].Y * yFactor - (myWidth + 1) / 2), myWidth + 1, myWidth + 1);
+                                        gr1.FillEllipse(new SolidBrush(this.GetAntiAliasColor(myColor)), points[0].X - (myWidth + 1) / 2, points[0].Y - (myWidth + 1) / 2, myWidth + 1, myWidth + 1);
                                         // Liniendicke + 1 für AntiAliasing
                                         gr1.DrawLines(new Pen(this.GetAntiAliasColor(myColor), myWidth + 1), points);
                                     }
 
-                                    gr1.FillEllipse(new SolidBrush(myColor), (int)(points[0].X * xFactor - myWidth / 2), (int)(points[0].Y * yFactor - myWidth / 2), myWidth, myWidth);
+                                    gr1.FillEllipse(new SolidBrush(myColor), points[0].X - myWidth / 2, points[0].Y - myWidth / 2, myWidth, myWidth);
                                 }
 
                                 gr1.DrawLines(new Pen(myColor, myWidth), points);
@@ -581,8 +586,8 @@ namespace HandNotes.Core
         {
             try
             {
-                // The exported bitmap is not disposed after saving.
-                this.Image().Save(path, imageformat);
+                using (Image image = this.Image())
+                    image.Save(path, imageformat);
                 return true;
             }
             catch (Exception)
