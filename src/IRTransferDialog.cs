@@ -326,12 +326,13 @@ namespace HandNotes
 			bool abort = false;
 			try
 			{
-				// Any failure while writing the sheet ends the send with no message.
+				// Any failure while writing the sheet is shown and ends the send.
 				using (Stream s = File.Create(filename))
 					DataManager.CurrentPad[sheetid].ToStreamDB(s);
 			}
-			catch(Exception)
+			catch(Exception e)
 			{
+				MessageBox.Show("Cannot write " + e.ToString());
 				abort = true;
 			}
 			if(!abort)
@@ -350,7 +351,8 @@ namespace HandNotes
 				try
 				{
 					// The connection is made by service name, which must equal the one the
-					// receiver listens on.
+					// receiver listens on. The client used for discovery is closed first.
+					irClient.Close();
 					irClient = new IrDAClient(irServiceName);
 				}
 				catch(SocketException e)
@@ -394,6 +396,8 @@ namespace HandNotes
 				{
 					MessageBox.Show("Error sending IR stream: " + e.ToString());
 					saveStream.Close();
+					istream.Close();
+					irClient.Close();
 					return;
 				}
 				//Close streams

@@ -213,6 +213,8 @@ namespace HandNotes
 			catch (SocketException e)
 			{
 				MessageBox.Show("Couldn't accept socket " + e.ErrorCode);
+				fileStream.Close();
+				irListen.Stop();
 				return;
 			}
 
@@ -235,7 +237,16 @@ namespace HandNotes
 
 			while (bytes > 0)
 			{
-				int received = stream.Read(buffer, 0, bytes);
+				int received = stream.Read(buffer, 4 - bytes, bytes);
+				if (received <= 0)
+				{
+					MessageBox.Show("Error reading IR stream: connection closed");
+					stream.Close();
+					fileStream.Close();
+					irListen.Stop();
+					newClient.Close();
+					return;
+				}
 				bytes -= received;
 			}
 
@@ -251,6 +262,10 @@ namespace HandNotes
 				while (bytes > 0)
 				{
 					int received = stream.Read(buffer, 0, buffer.Length);
+					if (received <= 0)
+					{
+						throw new EndOfStreamException();
+					}
 					bytes -= received;
 					// Only the bytes actually read are written.
 					fileStream.Write(buffer, 0, received);
@@ -262,6 +277,10 @@ namespace HandNotes
 			catch (Exception e)
 			{
 				MessageBox.Show("Error reading IR stream: " + e.ToString());
+				stream.Close();
+				fileStream.Close();
+				irListen.Stop();
+				newClient.Close();
 				return;
 			}
 			PGB.Visible = false;
@@ -333,6 +352,7 @@ namespace HandNotes
 				catch (SocketException e)
 				{
 					MessageBox.Show("Create socket error: " + e.Message);
+					fileStream.Close();
 					return;
 				}
 				Stream stream = irClient.GetStream();
@@ -363,6 +383,9 @@ namespace HandNotes
 				catch (Exception e)
 				{
 					MessageBox.Show("Error sending IR stream: " + e.ToString());
+					fileStream.Close();
+					stream.Close();
+					irClient.Close();
 					return;
 				}
 				PGB.Visible = false;
