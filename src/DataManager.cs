@@ -315,7 +315,11 @@ namespace HandNotes
                 Thread.Sleep(1000);
                 // The reminder list is refreshed once a minute, in the first pass of each new
                 // minute. New reminders can take up to a minute to be noticed.
-                if (DateTime.Now.Minute != minute) { minute = DateTime.Now.Minute; sheets = Alarm_Sheets; }
+                if (DateTime.Now.Minute != minute)
+                {
+                    minute = DateTime.Now.Minute;
+                    sheets = Alarm_Sheets;
+                }
                 if (sheets != null)
                 {
                     for (int i = 0; i < sheets.Length; i++)
