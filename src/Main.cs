@@ -133,11 +133,11 @@ namespace HandNotes
                     if (showsplash)
                         splashForm.Invoke(splashForm.dUpdateStatus, ConfigManager.myLanguageManager.Translate("Updatecheck..."));
 
-                    MASPware.Updater.UpdateManager.DoUpdateCheck("0401",
+                    MASPware.Updater.UpdateManager.DoUpdateCheck(ConfigManager.prodid,
                                        ConfigManager.VersionCustom,
-                                       Int32.Parse("3"),
-                                       Int32.Parse("0"),
-                                       Int32.Parse("1"),
+                                       Int32.Parse(ConfigManager.major),
+                                       Int32.Parse(ConfigManager.minor),
+                                       Int32.Parse(ConfigManager.patch),
                                        ConfigManager.lang,
                                        ConfigManager.soundsenabled,
                                        true);
@@ -708,11 +708,11 @@ namespace HandNotes
                 }
                 if (go)
                 {
-                    MASPware.Updater.UpdateManager.UpdateResult res = MASPware.Updater.UpdateManager.DoUpdateCheck("0401",
+                    MASPware.Updater.UpdateManager.UpdateResult res = MASPware.Updater.UpdateManager.DoUpdateCheck(ConfigManager.prodid,
                                                        ConfigManager.VersionCustom,
-                                                       Int32.Parse("3"),
-                                                       Int32.Parse("0"),
-                                                       Int32.Parse("1"),
+                                                       Int32.Parse(ConfigManager.major),
+                                                       Int32.Parse(ConfigManager.minor),
+                                                       Int32.Parse(ConfigManager.patch),
                                                        ConfigManager.lang,
                                                        ConfigManager.soundsenabled,
                                                        false);
