@@ -9,8 +9,6 @@ namespace HandNotes.Core
         {
             System.Globalization.NumberFormatInfo nfi = System.Globalization.CultureInfo.CurrentCulture.NumberFormat;
             string decSeparator = nfi.NumberDecimalSeparator;
-            string grpSeparator = nfi.NumberGroupSeparator;
-            string negative = nfi.NegativeSign;
             return decSeparator;
         }
 

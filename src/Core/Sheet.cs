@@ -551,19 +551,19 @@ namespace HandNotes.Core
             {
                 // Write LineSet-MetaInfo
 
-                if (((LineSet)this[i]).RubberMode)
+                if (this[i].RubberMode)
                 {
-                    sw.WriteLine("'LINESET';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.R) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.G) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.B) + "';'-1'");
+                    sw.WriteLine("'LINESET';'" + Functions.PrepareForSave(this[i].MyColor.R) + "';'" + Functions.PrepareForSave(this[i].MyColor.G) + "';'" + Functions.PrepareForSave(this[i].MyColor.B) + "';'-1'");
                 }
                 else
                 {
-                    if (((LineSet)this[i]).MarkerMode)
+                    if (this[i].MarkerMode)
                     {
-                        sw.WriteLine("'LINESET';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.R) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.G) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.B) + "';'-2'");
+                        sw.WriteLine("'LINESET';'" + Functions.PrepareForSave(this[i].MyColor.R) + "';'" + Functions.PrepareForSave(this[i].MyColor.G) + "';'" + Functions.PrepareForSave(this[i].MyColor.B) + "';'-2'");
                     }
                     else
                     {
-                        sw.WriteLine("'LINESET';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.R) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.G) + "';'" + Functions.PrepareForSave((long)((LineSet)this[i]).MyColor.B) + "';'" + Functions.PrepareForSave((double)((LineSet)this[i]).ThicknessValue) + "'");
+                        sw.WriteLine("'LINESET';'" + Functions.PrepareForSave(this[i].MyColor.R) + "';'" + Functions.PrepareForSave(this[i].MyColor.G) + "';'" + Functions.PrepareForSave(this[i].MyColor.B) + "';'" + Functions.PrepareForSave(this[i].ThicknessValue) + "'");
                     }
                 }
 
@@ -571,7 +571,7 @@ namespace HandNotes.Core
                 for (j = 0; j < this[i].Count; j++)
                 {
                     // Write all Points for the LineSet
-                    sw.WriteLine("'POINT';'" + ((LineSet)this[i])[j].X + "';'" + ((LineSet)this[i])[j].Y + "'");
+                    sw.WriteLine("'POINT';'" + this[i][j].X + "';'" + this[i][j].Y + "'");
                 }
             }
             // The writer is flushed but not disposed, so the caller's stream stays open.
