@@ -425,7 +425,7 @@ namespace HandNotes
 			}
 		}
 
-		private void IRTransferForm_Resize(object sender, System.EventArgs e)
+		private void IRTransferDialog_Resize(object sender, System.EventArgs e)
 		{
 			// Centers the panel. A 240x240 form with the 230x130 panel puts it at (5, 55).
 			this.PNL_main.Location = new Point(this.Width/2 - this.PNL_main.Width/2, this.Height/2 - this.PNL_main.Height/2);
@@ -561,7 +561,7 @@ namespace HandNotes
 			this.Name = "IRTransferForm";
 			this.Text = "HandNotes";
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-			this.Resize += new System.EventHandler(this.IRTransferForm_Resize);
+			this.Resize += new System.EventHandler(this.IRTransferDialog_Resize);
 			this.PNL_main.ResumeLayout(false);
 			this.ResumeLayout(false);
 

@@ -184,7 +184,7 @@ namespace HandNotes
         /// Every way of closing ends here, including Return and the Close item, so the pad still
         /// selected becomes the active notepad; with no selection the active one is kept.
         /// </summary>
-        private void PadListViewerForm_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+        private void PadManagmentDialog_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             if (padList1.SelectedPad != null)
                 DataManager.SwitchDatabase(padList1.SelectedPad);
@@ -393,7 +393,7 @@ namespace HandNotes
 			this.Name = "PadManagmentDialog";
 			this.Text = "HandNotes";
 			this.Load += new System.EventHandler(this.PadManagmentDialog_Load);
-			this.Closing += new System.ComponentModel.CancelEventHandler(this.PadListViewerForm_Closing);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.PadManagmentDialog_Closing);
 			this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.PadManagmentDialog_KeyDown);
 			this.PNL_main.ResumeLayout(false);
 			this.ResumeLayout(false);
