@@ -21,7 +21,7 @@ namespace HandNotes
 		private System.Windows.Forms.MenuItem MI_action1;
 		private System.Windows.Forms.MenuItem MI_action2;
 		private PadList padList1;
-		private System.Windows.Forms.CheckBox checkBox1;
+		private System.Windows.Forms.CheckBox CHB_copyonly;
 		private System.Windows.Forms.Panel LEFT;
 		private System.Windows.Forms.Panel RIGHT;
 		private System.Windows.Forms.Panel BOTTOM;
@@ -54,7 +54,7 @@ namespace HandNotes
 			this.MI_action2 = new System.Windows.Forms.MenuItem();
 			this.DH = new MASPware.Windows.Forms.DialogHeader();
 			this.padList1 = new HandNotes.PadList();
-			this.checkBox1 = new System.Windows.Forms.CheckBox();
+			this.CHB_copyonly = new System.Windows.Forms.CheckBox();
 			this.LEFT = new System.Windows.Forms.Panel();
 			this.RIGHT = new System.Windows.Forms.Panel();
 			this.BOTTOM = new System.Windows.Forms.Panel();
@@ -92,14 +92,14 @@ namespace HandNotes
 			this.padList1.Size = new System.Drawing.Size(230, 201);
 			this.padList1.TabIndex = 1;
 			// 
-			// checkBox1
+			// CHB_copyonly
 			// 
-			this.checkBox1.Dock = System.Windows.Forms.DockStyle.Bottom;
-			this.checkBox1.Location = new System.Drawing.Point(5, 231);
-			this.checkBox1.Name = "checkBox1";
-			this.checkBox1.Size = new System.Drawing.Size(230, 32);
-			this.checkBox1.TabIndex = 2;
-			this.checkBox1.Text = "checkBox1";
+			this.CHB_copyonly.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.CHB_copyonly.Location = new System.Drawing.Point(5, 231);
+			this.CHB_copyonly.Name = "CHB_copyonly";
+			this.CHB_copyonly.Size = new System.Drawing.Size(230, 32);
+			this.CHB_copyonly.TabIndex = 2;
+			this.CHB_copyonly.Text = "checkBox1";
 			// 
 			// LEFT
 			// 
@@ -137,7 +137,7 @@ namespace HandNotes
 			this.ClientSize = new System.Drawing.Size(240, 268);
 			this.ControlBox = false;
 			this.Controls.Add(this.padList1);
-			this.Controls.Add(this.checkBox1);
+			this.Controls.Add(this.CHB_copyonly);
 			this.Controls.Add(this.TOP);
 			this.Controls.Add(this.LEFT);
 			this.Controls.Add(this.DH);
@@ -155,7 +155,7 @@ namespace HandNotes
 			SID = sheetID;
 			InitializeComponent();
             this.DH.Text = ConfigManager.myLanguageManager.Translate("Move sheet into pad:");
-            checkBox1.Text = ConfigManager.myLanguageManager.Translate("Copy only, don't move");
+            CHB_copyonly.Text = ConfigManager.myLanguageManager.Translate("Copy only, don't move");
 			this.padList1.Focus();
 		}
 
@@ -164,7 +164,7 @@ namespace HandNotes
 			if(padList1.SelectedPad!=null)
 			{
 				// Checked copies and leaves the sheet in its current pad; unchecked moves it.
-				if(checkBox1.Checked)
+				if(CHB_copyonly.Checked)
 					DataManager.CopyToPad(this.SID,padList1.SelectedPad);
 				else
 					DataManager.MoveToPad(this.SID,padList1.SelectedPad);

@@ -31,7 +31,7 @@ namespace HandNotes
             this.PB_first = new System.Windows.Forms.PictureBox();
             this.PB_third = new System.Windows.Forms.PictureBox();
             this.BTN_moveleft = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.BTN_moveright = new System.Windows.Forms.Button();
             this.LBL_move = new System.Windows.Forms.Label();
             this.BTN_insert = new System.Windows.Forms.Button();
             this.BTN_delete = new System.Windows.Forms.Button();
@@ -65,17 +65,17 @@ namespace HandNotes
             this.BTN_moveleft.Text = "<";
             this.BTN_moveleft.Click += new System.EventHandler(this.BTN_moveleft_Click);
             // 
-            // button1
+            // BTN_moveright
             // 
-            this.button1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.button1.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(175)))), ((int)(((byte)(200)))), ((int)(((byte)(200)))));
-            this.button1.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
-            this.button1.Location = new System.Drawing.Point(165, 14);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(16, 16);
-            this.button1.TabIndex = 5;
-            this.button1.Text = ">";
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.BTN_moveright.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.BTN_moveright.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(175)))), ((int)(((byte)(200)))), ((int)(((byte)(200)))));
+            this.BTN_moveright.Font = new System.Drawing.Font("Tahoma", 9F, System.Drawing.FontStyle.Regular);
+            this.BTN_moveright.Location = new System.Drawing.Point(165, 14);
+            this.BTN_moveright.Name = "BTN_moveright";
+            this.BTN_moveright.Size = new System.Drawing.Size(16, 16);
+            this.BTN_moveright.TabIndex = 5;
+            this.BTN_moveright.Text = ">";
+            this.BTN_moveright.Click += new System.EventHandler(this.BTN_moveright_Click);
             // 
             // LBL_move
             // 
@@ -157,7 +157,7 @@ namespace HandNotes
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.BTN_moveright);
             this.Controls.Add(this.BTN_moveleft);
             this.Controls.Add(this.LBL_move);
             this.Controls.Add(this.LBL_header);
@@ -179,7 +179,7 @@ namespace HandNotes
         private System.Windows.Forms.PictureBox PB_first;
         private System.Windows.Forms.PictureBox PB_third;
         private System.Windows.Forms.Button BTN_moveleft;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button BTN_moveright;
         private System.Windows.Forms.Label LBL_move;
         private System.Windows.Forms.Button BTN_insert;
         private System.Windows.Forms.Button BTN_delete;

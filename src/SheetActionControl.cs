@@ -81,7 +81,7 @@ namespace HandNotes {
 			if (MoveSheetClicked != null) { MoveSheetClicked(false); }
 		}
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void BTN_moveright_Click(object sender, EventArgs e) {
 			if (MoveSheetClicked != null) { MoveSheetClicked(true); }
 		}
 
